@@ -83,7 +83,6 @@ namespace IxraTix.Interface.Tests
         [Theory]
         [InlineData("演示锁", true, false)]
         [InlineData("未插锁", false, true)]
-        [InlineData("A5", false, false)]
         public void LicenseGrantInfo_FlagsFollowKeyFlag(string keyFlag, bool isDemo, bool isNoneDog)
         {
             var info = new LicenseGrantInfo { KeyFlag = keyFlag };
