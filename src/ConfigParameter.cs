@@ -129,7 +129,8 @@ namespace IxraTix.Interface
             }
 
             ConfigParameter obj = System.Threading.Interlocked.CompareExchange<ConfigParameter>(ref _current, parameter, null);
-            AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
+            if (obj == null)
+                AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
         }
 
         /// <summary>
@@ -148,7 +149,7 @@ namespace IxraTix.Interface
                 }                
             }
 
-            return args.RequestingAssembly;
+            return null;
         }
 
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Reflection;
 using IxraTix.Interface.Data;
 using IxraTix.Interface.License;
 using Newtonsoft.Json;
@@ -42,6 +43,14 @@ namespace IxraTix.Interface.Tests
             var ex = Assert.Throws<InvalidOperationException>(() => ConfigParameter.Configure(ValidParameter()));
             Assert.Contains("不在允许使用的范围内", ex.Message);
             Assert.False(ConfigParameter.IsConfigured);
+        }
+
+        [Fact]
+        public void AssemblyResolve_LeavesOtherAssembliesUnresolved()
+        {
+            var handler = typeof(ConfigParameter).GetMethod("CurrentDomain_AssemblyResolve", BindingFlags.NonPublic | BindingFlags.Static);
+            var args = new ResolveEventArgs("Other.Library", typeof(DataInterface).Assembly);
+            Assert.Null(handler.Invoke(null, new object[] { null, args }));
         }
 
         [Fact]
