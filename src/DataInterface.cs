@@ -98,7 +98,7 @@ namespace IxraTix.Interface
                 if (typeof(T) == typeof(object))
                     return (T)data.Data;
 
-                JObject jo = data.Data as JObject;
+                JToken jo = data.Data as JToken ?? new JValue(data.Data);
                 result = jo.ToObject<T>();
             }
 
