@@ -22,10 +22,13 @@ namespace IxraTix.Interface
             aes.Key = key;
             aes.IV = GetSecretIV();
 
-            var encryptor = aes.CreateEncryptor();
-            byte[] toEncryptArray = Encoding.UTF8.GetBytes(text);
-            byte[] result = encryptor.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-            return Convert.ToBase64String(result);
+            using (aes)
+            using (var encryptor = aes.CreateEncryptor())
+            {
+                byte[] toEncryptArray = Encoding.UTF8.GetBytes(text);
+                byte[] result = encryptor.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+                return Convert.ToBase64String(result);
+            }
         }
 
         private static byte[] GetSecretKey()
