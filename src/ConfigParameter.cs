@@ -144,8 +144,7 @@ namespace IxraTix.Interface
             {
                 if (args.Name.StartsWith("Newtonsoft.Json", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    var assembly = Assembly.Load(Resources.Newtonsoft_Json);
-                    return assembly;
+                    return Assembly.Load(Resources.Newtonsoft_Json);
                 }                
             }
 

@@ -77,8 +77,7 @@ namespace IxraTix.Interface
                 }
                 else
                 {
-                    var obj = JsonConvert.DeserializeObject<DataTable>(data.Data.ToString());
-                    result = (T)(object)obj;
+                    result = (T)(object)JsonConvert.DeserializeObject<DataTable>(data.Data.ToString());
                 }
             }
             else if (typeof(T) == typeof(DataSet))
@@ -89,9 +88,7 @@ namespace IxraTix.Interface
                 var dataTables = (from t in setInfo.Tables
                                   select t.IsEmpty ? (DataTable)EmptyDataTable(t) : jData[t.Name].ToObject<DataTable>()).ToArray();
                 ds.Tables.AddRange(dataTables);
-
-                object obj = ds;
-                result = (T)obj;
+                result = (T)(object)ds;
             }
             else
             {
@@ -112,7 +109,6 @@ namespace IxraTix.Interface
         /// <returns>服务端返回的受影响行数</returns>
         public int Post(System.Collections.Generic.List<SqlScript> scripts)
         {
-            int rs = 0;
             if (scripts == null || scripts.Count == 0)
             {
                 throw new System.ArgumentException("参数scripts不能为NULL");
@@ -127,9 +123,7 @@ namespace IxraTix.Interface
                 throw new InvalidOperationException(string.Format("调用失败：{0}", dto.Message));
 
             var data = dto.GetResponseData<DatabaseInvokeResult>();
-            rs = System.Convert.ToInt32(data.Data);
-
-            return rs;
+            return System.Convert.ToInt32(data.Data);
         }
 
         /// <summary>

@@ -18,8 +18,7 @@ namespace IxraTix.Interface
             aes.KeySize = 128;//128, 192,256为密钥长度,密钥长度必须是8的倍数
             aes.BlockSize = 128;//128, 192,256为块大小，块大小必须是8的倍数
 
-            var key = GetSecretKey();
-            aes.Key = key;
+            aes.Key = GetSecretKey();
             aes.IV = GetSecretIV();
 
             using (aes)
@@ -51,8 +50,7 @@ namespace IxraTix.Interface
             {
                 return string.Empty;
             }
-            var data = Encrypt(plainText);
-            return data;
+            return Encrypt(plainText);
         }
 
         ///// <summary>
@@ -66,8 +64,7 @@ namespace IxraTix.Interface
             {
                 return string.Empty;
             }
-            var data = Decrypt(cipherText);
-            return data;
+            return Decrypt(cipherText);
         }
 
         private static string Encrypt(string plainText)
@@ -83,8 +80,7 @@ namespace IxraTix.Interface
                 var cryptoTransform = cryptoProvider.CreateEncryptor();
                 var toEncryptArray = Encoding.UTF8.GetBytes(plainText);
                 var result = cryptoTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-                var str = Convert.ToBase64String(result);
-                return str;
+                return Convert.ToBase64String(result);
             }
         }
 
@@ -101,8 +97,7 @@ namespace IxraTix.Interface
                 var cryptoTransform = cryptoProvider.CreateDecryptor();
                 var toEncryptArray = Convert.FromBase64String(cipherText);
                 var result = cryptoTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-                var str = Encoding.UTF8.GetString(result);
-                return str;
+                return Encoding.UTF8.GetString(result);
 
             }
         }

@@ -32,8 +32,7 @@ namespace IxraTix.Interface.License
 
         public T GetBodyData<T>()
         {
-            var result = JsonConvert.DeserializeObject<T>(Body);
-            return result;
+            return JsonConvert.DeserializeObject<T>(Body);
         }
 
     }
