@@ -128,8 +128,8 @@ namespace IxraTix.Interface
                 throw new InvalidOperationException("不在允许使用的范围内，请联系当地代理商确认。");
             }
 
-            ConfigParameter obj = System.Threading.Interlocked.CompareExchange<ConfigParameter>(ref _current, parameter, null);
-            if (obj == null)
+            ConfigParameter previous = System.Threading.Interlocked.CompareExchange<ConfigParameter>(ref _current, parameter, null);
+            if (previous == null)
                 AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
         }
 

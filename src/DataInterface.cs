@@ -95,8 +95,8 @@ namespace IxraTix.Interface
                 if (typeof(T) == typeof(object))
                     return (T)data.Data;
 
-                JToken jo = data.Data as JToken ?? new JValue(data.Data);
-                result = jo.ToObject<T>();
+                JToken token = data.Data as JToken ?? new JValue(data.Data);
+                result = token.ToObject<T>();
             }
 
             return result;

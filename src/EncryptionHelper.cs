@@ -95,8 +95,8 @@ namespace IxraTix.Interface
                 Array.Copy(buff, bKey, buff.Length);
                 cryptoProvider.Key = bKey;
                 var cryptoTransform = cryptoProvider.CreateDecryptor();
-                var toEncryptArray = Convert.FromBase64String(cipherText);
-                var result = cryptoTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+                var toDecryptArray = Convert.FromBase64String(cipherText);
+                var result = cryptoTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
                 return Encoding.UTF8.GetString(result);
 
             }
